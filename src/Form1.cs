@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using System.IO;
+using System.Configuration;
 
 
 
@@ -22,19 +23,19 @@ namespace Upload
         string secondnow = "";
         string timestamp = "";
 
-        string server = "db.portal.example";
-        string uid = "dbuser";
-        string passw = "<db-password>";
-        string database = "archive";
+        string server = ConfigurationManager.AppSettings["server"];
+        string uid = ConfigurationManager.AppSettings["uid"];
+        string passw = ConfigurationManager.AppSettings["passw"];
+        string database = ConfigurationManager.AppSettings["database"];
 
 
-        string ftp_user_axis = "ftpuser";
-        string ftp_passw_axis = "<ftp-password>";
-        string ftp_dir_axis = "ftp.archive.example";
+        string ftp_user_axis = ConfigurationManager.AppSettings["ftp_user_axis"];
+        string ftp_passw_axis = ConfigurationManager.AppSettings["ftp_passw_axis"];
+        string ftp_dir_axis = ConfigurationManager.AppSettings["ftp_dir_axis"];
 
-        string ftp_user_vision = "uploaduser";
-        string ftp_passw_vision = "<ftp-password>";
-        string ftp_dir_vision = "ftp.portal.example";
+        string ftp_user_vision = ConfigurationManager.AppSettings["ftp_user_vision"];
+        string ftp_passw_vision = ConfigurationManager.AppSettings["ftp_passw_vision"];
+        string ftp_dir_vision = ConfigurationManager.AppSettings["ftp_dir_vision"];
 
 
 
