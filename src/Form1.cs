@@ -264,7 +264,7 @@ namespace Upload
                             {
 
                                 String xp = txtLoggedInSource.Text;
-                                String[] fex = xp.Split(new Char[] { '\\' });
+                                String[] fex = xp.Split(new Char[] { '\\', '/' });
 
 
                                 // Copy to second target folder
