@@ -41,12 +41,7 @@ namespace Upload
 
             using (FileStream local = File.OpenRead(localFile))
             {
-                long offset = 0;
-                if (resume)
-                {
-                    try { offset = ((FtpWebResponse)Send(InDir(name), WebRequestMethods.Ftp.GetFileSize)).ContentLength; }
-                    catch (WebException) { }
-                }
+                long offset = resume ? RemoteLength(InDir(name)) : 0;
                 if (offset > local.Length) { offset = 0; }
 
                 local.Seek(offset, SeekOrigin.Begin);
@@ -74,6 +69,25 @@ namespace Upload
         public void Close()
         {
             ServicePointManager.FindServicePoint(Request("", WebRequestMethods.Ftp.PrintWorkingDirectory).RequestUri).CloseConnectionGroup(group);
+        }
+
+        // Length of a remote file, 0 when it is missing. Counted by reading it: under Mono the
+        // framework sends SIZE in ASCII mode, which servers such as pyftpdlib refuse.
+        private long RemoteLength(string path)
+        {
+            try
+            {
+                using (WebResponse response = Request(path, WebRequestMethods.Ftp.DownloadFile).GetResponse())
+                using (Stream remote = response.GetResponseStream())
+                {
+                    byte[] buffer = new byte[8192];
+                    long length = 0;
+                    int read;
+                    while ((read = remote.Read(buffer, 0, buffer.Length)) > 0) { length += read; }
+                    return length;
+                }
+            }
+            catch (WebException) { return 0; }
         }
 
         private string InDir(string name)
