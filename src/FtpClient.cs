@@ -106,11 +106,9 @@ namespace Upload
             return request;
         }
 
-        private WebResponse Send(string path, string method)
+        private void Send(string path, string method)
         {
-            WebResponse response = Request(path, method).GetResponse();
-            response.Close();
-            return response;
+            Request(path, method).GetResponse().Close();
         }
     }
 }
