@@ -68,7 +68,7 @@ namespace Upload
 
         public void Close()
         {
-            ServicePointManager.FindServicePoint(Request("", WebRequestMethods.Ftp.PrintWorkingDirectory).RequestUri).CloseConnectionGroup(group);
+            ServicePointManager.FindServicePoint(new Uri("ftp://" + server + ":" + port + "/")).CloseConnectionGroup(group);
         }
 
         // Length of a remote file, 0 when it is missing. Counted by reading it: under Mono the
