@@ -132,6 +132,12 @@ namespace Upload
 
             
 
+            if (connection.State != ConnectionState.Open)
+            {
+                MessageBox.Show("Could not connect to database server");
+                return;
+            }
+
             String username = txtLoginUsername.Text;
             String password = txtLoginPassword.Text;
 

@@ -167,7 +167,8 @@ namespace Upload.Tests
             Sql("INSERT INTO CRMpersonen (id, bedrijf_id) VALUES (@p0, @p1)", id, id + 1000000);
             Control<TextBox>("txtLoginUsername").Text = username;
             Control<TextBox>("txtLoginPassword").Text = typed;
-            Answering(() => Control<Button>("btnLogin").PerformClick());
+            Button login = Control<Button>("btnLogin");
+            Answering(() => { form.ActiveControl = login; login.PerformClick(); }); // a mouse click focuses the button first
             return id + 1000000;
         }
 
