@@ -227,6 +227,7 @@ namespace Upload
         private Boolean checkIndex()
         {
             DirectoryInfo info = new DirectoryInfo(txtLoggedInSource.Text);
+            if (!info.Exists) { return false; }
             FileInfo[] fileINdex = info.GetFiles("index.dat");
 
             if (fileINdex.Length == 1)
@@ -249,7 +250,7 @@ namespace Upload
             String source = txtLoggedInSource.Text;
             String target = txtLoggedInTarget.Text;
             String target2 = txtLoggedInTarget2.Text;
-            Boolean indexcheck = checkIndex();
+            Boolean indexcheck = source == "" || checkIndex();
 
             if (indexcheck == true)
             {
@@ -408,73 +409,79 @@ namespace Upload
 
             System.IO.StreamReader file = System.IO.File.OpenText(txtLoggedInSource.Text + "\\" + filename);
 
-            String line = file.ReadLine();
-
-            int teller = 1;
-
-            while(line != null)
+            try
             {
+                String line = file.ReadLine();
 
+                int teller = 0;
 
-
-
-                if (line != "")
+                while(line != null)
                 {
-                    line = line.Replace("\"", "");
-                    String[] fields = line.Split(new Char[] { ';' });
-
-                    String p1volgnummer = fields[2];
-                    String p1journal = fields[3];
-                    String p1datum = fields[4];
 
 
-                    p1volgnummer = p1volgnummer.Substring(2, 8)  + ".tif";
+
+
+                    if (line != "")
+                    {
+                        line = line.Replace("\"", "");
+                        String[] fields = line.Split(new Char[] { ';' });
+
+                        String p1volgnummer = fields[2];
+                        String p1journal = fields[3];
+                        String p1datum = fields[4];
+
+
+                        p1volgnummer = p1volgnummer.Substring(2, 8)  + ".tif";
+
+
+                        try
+                        {
+                            client.Upload(txtLoggedInSource.Text + "\\" + p1volgnummer, true);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show("File alreay uploaded\n" + ex.Message);
+                        }
+
+                        client.RenameFile(p1volgnummer, p1datum + ".tif", true);
+
+
+
+                        if (visionduplicate == true)
+                        {
+
+                            teller = teller + 1;
+                        
+                            move_temp_table(p1journal, p1datum);
+                        }
+
+                        pbStatus.PerformStep();
+
+                        if (pbStatus.Maximum / 2 == teller + 1)
+                        {
+                            MessageBox.Show("Alle bestanden zijn verwerkt", "Einde verwerking", MessageBoxButtons.OK);
+                        }
+                    }
+
+
 
 
                     try
                     {
-                        client.Upload(txtLoggedInSource.Text + "\\" + p1volgnummer, true);
+                        line = file.ReadLine();
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show("File alreay uploaded\n" + ex.Message);
+                        MessageBox.Show(ex.Message);
                     }
-
-                    client.RenameFile(p1volgnummer, p1datum + ".tif", true);
-
-
-
-                    if (visionduplicate == true)
-                    {
-
-                        teller = teller + 1;
-                        
-                        move_temp_table(p1journal, p1datum);
-                    }
-
-                    pbStatus.PerformStep();
-
-                    if (pbStatus.Maximum / 2 == teller + 1)
-                    {
-                        MessageBox.Show("Alle bestanden zijn verwerkt", "Einde verwerking", MessageBoxButtons.OK);
-                    }
-                }
-
-
-
-
-                try
-                {
-                    line = file.ReadLine();
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message);
                 }
             }
-            file.Close();
+            finally
+            {
+                file.Close();
 
-            client.Close();
+                client.Close();
+            }
 
             #endregion
         }
@@ -508,12 +515,12 @@ namespace Upload
             string tempinvoicenrTO = detail.Substring(12, 4);
             string tempdeadline = txtDeadline.Text;
 
-            while (tempinvoicenrFROM.Substring(0, 1) == "0")
+            while (tempinvoicenrFROM.Length > 1 && tempinvoicenrFROM.Substring(0, 1) == "0")
             {
                 tempinvoicenrFROM = tempinvoicenrFROM.Substring(1, tempinvoicenrFROM.Length - 1);
             }
 
-            while (tempinvoicenrTO.Substring(0, 1) == "0")
+            while (tempinvoicenrTO.Length > 1 && tempinvoicenrTO.Substring(0, 1) == "0")
             {
                 tempinvoicenrTO = tempinvoicenrTO.Substring(1, tempinvoicenrTO.Length - 1);
             }

@@ -125,15 +125,18 @@ namespace Upload.Tests
         }
 
         [Fact]
-        public void Upload_WithoutIndexFile_WarnsAndSendsNothing()
+        public void Upload_WithoutSourceOrIndexFile_WarnsAndSendsNothing()
         {
             LogIn();
+            Answering(() => Control<Button>("lblLoggedInUpload").PerformClick()); // no source chosen
+            Control<TextBox>("txtLoggedInSource").Text = Path.Combine(dir, "missing");
+            Answering(() => Control<Button>("lblLoggedInUpload").PerformClick());
             string batch = Batch("batch2", "0042__ZT20269999");
             File.Delete(Path.Combine(batch, "index.dat"));
 
             Answering(() => Control<Button>("lblLoggedInUpload").PerformClick());
 
-            Assert.Equal(new[] { "Warning message" }, captions);
+            Assert.Equal(new[] { "Warning message", "Warning message", "Warning message" }, captions);
             Assert.False(File.Exists(Path.Combine(FtpRoot, "ftp-archive/AcArchive2/00000001.tif")));
             Assert.False(File.Exists(Path.Combine(FtpRoot, "ftp-archive/AcArchive2/0042__ZT20269999.tif")));
             Assert.True(File.Exists(Path.Combine(batch, "00000001.tif")));
