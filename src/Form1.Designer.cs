@@ -44,7 +44,7 @@ namespace Upload
             this.pbStatus = new System.Windows.Forms.ProgressBar();
             this.btnLoggedInTarget2 = new System.Windows.Forms.Button();
             this.txtLoggedInTarget2 = new System.Windows.Forms.TextBox();
-            this.lblLoggedInUpload = new System.Windows.Forms.Button();
+            this.btnLoggedInUpload = new System.Windows.Forms.Button();
             this.btnLoggedInTarget = new System.Windows.Forms.Button();
             this.txtLoggedInTarget = new System.Windows.Forms.TextBox();
             this.lblLoggedInTargetFolder = new System.Windows.Forms.Label();
@@ -54,7 +54,7 @@ namespace Upload
             this.fbdSource = new System.Windows.Forms.FolderBrowserDialog();
             this.fbdTarget = new System.Windows.Forms.FolderBrowserDialog();
             this.btnLogout = new System.Windows.Forms.Button();
-            this.fdbTarget2 = new System.Windows.Forms.FolderBrowserDialog();
+            this.fbdTarget2 = new System.Windows.Forms.FolderBrowserDialog();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.lblStop = new System.Windows.Forms.Label();
             this.pnlLogin.SuspendLayout();
@@ -150,7 +150,7 @@ namespace Upload
             this.pnlLoggedin.Controls.Add(this.pbStatus);
             this.pnlLoggedin.Controls.Add(this.btnLoggedInTarget2);
             this.pnlLoggedin.Controls.Add(this.txtLoggedInTarget2);
-            this.pnlLoggedin.Controls.Add(this.lblLoggedInUpload);
+            this.pnlLoggedin.Controls.Add(this.btnLoggedInUpload);
             this.pnlLoggedin.Controls.Add(this.btnLoggedInTarget);
             this.pnlLoggedin.Controls.Add(this.txtLoggedInTarget);
             this.pnlLoggedin.Controls.Add(this.lblLoggedInTargetFolder);
@@ -212,16 +212,16 @@ namespace Upload
             this.txtLoggedInTarget2.Size = new System.Drawing.Size(395, 20);
             this.txtLoggedInTarget2.TabIndex = 7;
             // 
-            // lblLoggedInUpload
+            // btnLoggedInUpload
             // 
-            this.lblLoggedInUpload.BackColor = System.Drawing.SystemColors.Menu;
-            this.lblLoggedInUpload.Location = new System.Drawing.Point(453, 260);
-            this.lblLoggedInUpload.Name = "lblLoggedInUpload";
-            this.lblLoggedInUpload.Size = new System.Drawing.Size(105, 23);
-            this.lblLoggedInUpload.TabIndex = 6;
-            this.lblLoggedInUpload.Text = "Upload Files";
-            this.lblLoggedInUpload.UseVisualStyleBackColor = false;
-            this.lblLoggedInUpload.Click += new System.EventHandler(this.lblLoggedInUpload_Click);
+            this.btnLoggedInUpload.BackColor = System.Drawing.SystemColors.Menu;
+            this.btnLoggedInUpload.Location = new System.Drawing.Point(453, 260);
+            this.btnLoggedInUpload.Name = "btnLoggedInUpload";
+            this.btnLoggedInUpload.Size = new System.Drawing.Size(105, 23);
+            this.btnLoggedInUpload.TabIndex = 6;
+            this.btnLoggedInUpload.Text = "Upload Files";
+            this.btnLoggedInUpload.UseVisualStyleBackColor = false;
+            this.btnLoggedInUpload.Click += new System.EventHandler(this.btnLoggedInUpload_Click);
             // 
             // btnLoggedInTarget
             // 

@@ -61,11 +61,11 @@ namespace Upload
         private System.Windows.Forms.TextBox txtLoggedInTarget;
         private System.Windows.Forms.Label lblLoggedInTargetFolder;
         private System.Windows.Forms.FolderBrowserDialog fbdTarget;
-        private System.Windows.Forms.Button lblLoggedInUpload;
+        private System.Windows.Forms.Button btnLoggedInUpload;
         private System.Windows.Forms.Button btnLogout;
         private System.Windows.Forms.Button btnLoggedInTarget2;
         private System.Windows.Forms.TextBox txtLoggedInTarget2;
-        private System.Windows.Forms.FolderBrowserDialog fdbTarget2;
+        private System.Windows.Forms.FolderBrowserDialog fbdTarget2;
         private System.Windows.Forms.ProgressBar pbStatus;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtDeadline;
@@ -244,7 +244,7 @@ namespace Upload
 
         #region Copy to directory + upload
 
-        private void lblLoggedInUpload_Click(object sender, EventArgs e)
+        private void btnLoggedInUpload_Click(object sender, EventArgs e)
         {
 
             String source = txtLoggedInSource.Text;
@@ -603,8 +603,8 @@ namespace Upload
 
         private void btnLoggedInTarget2_Click(object sender, EventArgs e)
         {
-            fdbTarget2.ShowDialog();
-            txtLoggedInTarget2.Text = fdbTarget2.SelectedPath.ToString();
+            fbdTarget2.ShowDialog();
+            txtLoggedInTarget2.Text = fbdTarget2.SelectedPath.ToString();
         }
 
 

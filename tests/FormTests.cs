@@ -68,7 +68,7 @@ namespace Upload.Tests
             LogIn();
             foreach (var pick in new[] { new[] { "btnLoggedInSourceSelect", "fbdSource", "txtLoggedInSource" },
                                          new[] { "btnLoggedInTarget", "fbdTarget", "txtLoggedInTarget" },
-                                         new[] { "btnLoggedInTarget2", "fdbTarget2", "txtLoggedInTarget2" } })
+                                         new[] { "btnLoggedInTarget2", "fbdTarget2", "txtLoggedInTarget2" } })
             {
                 string chosen = Directory.CreateDirectory(Path.Combine(dir, pick[2])).FullName;
                 Field<FolderBrowserDialog>(pick[1]).SelectedPath = chosen;
@@ -101,7 +101,7 @@ namespace Upload.Tests
             Control<TextBox>("txtLoggedInTarget").Text = Directory.CreateDirectory(Path.Combine(dir, "target")).FullName;
             Control<TextBox>("txtLoggedInTarget2").Text = Directory.CreateDirectory(Path.Combine(dir, "target2")).FullName;
 
-            Answering(() => Control<Button>("lblLoggedInUpload").PerformClick());
+            Answering(() => Control<Button>("btnLoggedInUpload").PerformClick());
 
             Assert.Equal("Upload files", captions[0]);
             Assert.DoesNotContain("", captions);
@@ -128,13 +128,13 @@ namespace Upload.Tests
         public void Upload_WithoutSourceOrIndexFile_WarnsAndSendsNothing()
         {
             LogIn();
-            Answering(() => Control<Button>("lblLoggedInUpload").PerformClick()); // no source chosen
+            Answering(() => Control<Button>("btnLoggedInUpload").PerformClick()); // no source chosen
             Control<TextBox>("txtLoggedInSource").Text = Path.Combine(dir, "missing");
-            Answering(() => Control<Button>("lblLoggedInUpload").PerformClick());
+            Answering(() => Control<Button>("btnLoggedInUpload").PerformClick());
             string batch = Batch("batch2", "0042__ZT20269999");
             File.Delete(Path.Combine(batch, "index.dat"));
 
-            Answering(() => Control<Button>("lblLoggedInUpload").PerformClick());
+            Answering(() => Control<Button>("btnLoggedInUpload").PerformClick());
 
             Assert.Equal(new[] { "Warning message", "Warning message", "Warning message" }, captions);
             Assert.False(File.Exists(Path.Combine(FtpRoot, "ftp-archive/AcArchive2/00000001.tif")));
