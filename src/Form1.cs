@@ -228,9 +228,9 @@ namespace Upload
         {
             DirectoryInfo info = new DirectoryInfo(txtLoggedInSource.Text);
             if (!info.Exists) { return false; }
-            FileInfo[] fileINdex = info.GetFiles("index.dat");
+            FileInfo[] fileIndex = info.GetFiles("index.dat");
 
-            if (fileINdex.Length == 1)
+            if (fileIndex.Length == 1)
             {
                 return true;
             }
@@ -383,7 +383,7 @@ namespace Upload
             #region Upload files
 
             DirectoryInfo info = new DirectoryInfo(txtLoggedInSource.Text);
-            FileInfo[] fileINdex = info.GetFiles("*.dat");
+            FileInfo[] fileIndex = info.GetFiles("*.dat");
 
             DirectoryInfo info2 = new DirectoryInfo(txtLoggedInSource.Text);
             FileInfo[] fileINdex2 = info2.GetFiles();
@@ -400,7 +400,7 @@ namespace Upload
 
             String filename = "";
 
-            foreach (FileInfo file2Read in fileINdex)
+            foreach (FileInfo file2Read in fileIndex)
             {
                 filename = file2Read.Name;
             }
@@ -428,7 +428,7 @@ namespace Upload
 
                         String p1volgnummer = fields[2];
                         String p1journal = fields[3];
-                        String p1datum = fields[4];
+                        String p1bestand = fields[4];
 
 
                         p1volgnummer = p1volgnummer.Substring(2, 8)  + ".tif";
@@ -443,7 +443,7 @@ namespace Upload
                             MessageBox.Show("File alreay uploaded\n" + ex.Message);
                         }
 
-                        client.RenameFile(p1volgnummer, p1datum + ".tif", true);
+                        client.RenameFile(p1volgnummer, p1bestand + ".tif", true);
 
 
 
@@ -452,7 +452,7 @@ namespace Upload
 
                             teller = teller + 1;
                         
-                            move_temp_table(p1journal, p1datum);
+                            move_temp_table(p1journal, p1bestand);
                         }
 
                         pbStatus.PerformStep();
@@ -507,17 +507,17 @@ namespace Upload
 
         #region move detail records to the temporary journal table
 
-        private void move_temp_table(string aantal, string detail)
+        private void move_temp_table(string journal, string detail)
         {
-            string tempinvoicenrFROM = detail.Substring(0, 4);
-            string tempjounaal = detail.Substring(6, 2);
+            string tempklantid = detail.Substring(0, 4);
+            string tempjournaal = detail.Substring(6, 2);
             string tempperiode = detail.Substring(8, 4);
             string tempinvoicenrTO = detail.Substring(12, 4);
             string tempdeadline = txtDeadline.Text;
 
-            while (tempinvoicenrFROM.Length > 1 && tempinvoicenrFROM.Substring(0, 1) == "0")
+            while (tempklantid.Length > 1 && tempklantid.Substring(0, 1) == "0")
             {
-                tempinvoicenrFROM = tempinvoicenrFROM.Substring(1, tempinvoicenrFROM.Length - 1);
+                tempklantid = tempklantid.Substring(1, tempklantid.Length - 1);
             }
 
             while (tempinvoicenrTO.Length > 1 && tempinvoicenrTO.Substring(0, 1) == "0")
@@ -527,7 +527,7 @@ namespace Upload
 
 
             // get typeid
-            string p1type = tempjounaal.Substring(0, 2);
+            string p1type = tempjournaal.Substring(0, 2);
             String query2 = "SELECT id FROM clientsclientsjournaltypes WHERE journal_omschrijving = @journal";
             MySqlCommand cmd2 = connection.CreateCommand();
             cmd2.CommandType = CommandType.Text;
@@ -575,7 +575,7 @@ namespace Upload
             cmd.CommandType = CommandType.Text;
             cmd.CommandText = query;
             cmd.Parameters.AddWithValue("@companyid", bedrijfid);
-            cmd.Parameters.AddWithValue("@klantid", tempinvoicenrFROM);
+            cmd.Parameters.AddWithValue("@klantid", tempklantid);
             cmd.Parameters.AddWithValue("@journalid", typeid);
             cmd.Parameters.AddWithValue("@period", uploaddatum);
             cmd.Parameters.AddWithValue("@from_invoice", tempinvoicenrTO);
