@@ -171,7 +171,7 @@ namespace Upload
 
             try
             {
-                long bedr = GetBedrijfId(tempCRMid);
+                GetBedrijfId(tempCRMid);
             }
             catch
             {
@@ -208,7 +208,7 @@ namespace Upload
         private void btnLoggedInSourceSelect_Click(object sender, EventArgs e)
         {
             fbdSource.ShowDialog();
-            txtLoggedInSource.Text = fbdSource.SelectedPath.ToString();
+            txtLoggedInSource.Text = fbdSource.SelectedPath;
         }
 
         private void btnLogout_Click(object sender, EventArgs e)
@@ -248,8 +248,6 @@ namespace Upload
         {
 
             String source = txtLoggedInSource.Text;
-            String target = txtLoggedInTarget.Text;
-            String target2 = txtLoggedInTarget2.Text;
             Boolean indexcheck = source == "" || checkIndex();
 
             if (indexcheck == true)
@@ -270,8 +268,7 @@ namespace Upload
                             if (txtLoggedInSource.Text != "")
                             {
 
-                                String xp = txtLoggedInSource.Text;
-                                String[] fex = xp.Split(new Char[] { '\\', '/' });
+                                String[] fex = source.Split(new Char[] { '\\', '/' });
 
 
                                 // Copy to second target folder
@@ -385,9 +382,7 @@ namespace Upload
             DirectoryInfo info = new DirectoryInfo(txtLoggedInSource.Text);
             FileInfo[] fileIndex = info.GetFiles("*.dat");
 
-            DirectoryInfo info2 = new DirectoryInfo(txtLoggedInSource.Text);
-            FileInfo[] fileINdex2 = info2.GetFiles();
-            int aantalfiles = fileINdex2.Length;
+            int aantalfiles = info.GetFiles().Length;
 
 
             pbStatus.TabIndex = 0;
@@ -527,12 +522,11 @@ namespace Upload
 
 
             // get typeid
-            string p1type = tempjournaal.Substring(0, 2);
             String query2 = "SELECT id FROM clientsclientsjournaltypes WHERE journal_omschrijving = @journal";
             MySqlCommand cmd2 = connection.CreateCommand();
             cmd2.CommandType = CommandType.Text;
             cmd2.CommandText = query2;
-            cmd2.Parameters.AddWithValue("@journal", p1type);
+            cmd2.Parameters.AddWithValue("@journal", tempjournaal);
             long typeid = (long)cmd2.ExecuteScalar();
 
             // TODAY
@@ -563,13 +557,6 @@ namespace Upload
                 dtdatum = tempdeadline;
             }
 
-            // Aanmaken bestandslocatie
-            String fp = txtLoggedInSource.Text;
-            String[] fex = fp.Split(new Char[] { '\\' });
-
-            int fexlen = fex.Length;
-            String filediirname = fex[fexlen - 1];
-
             String query = "INSERT into clientjournaaltijdelijk(companyid,klantid,journalid,period,from_invoice,to_invoice,bestand,inserted,deadline,typeid) VALUES(@companyid,@klantid,@journalid,@period,@from_invoice,@to_invoice,@bestand,now(),@deadline,'2')";
             MySqlCommand cmd = connection.CreateCommand();
             cmd.CommandType = CommandType.Text;
@@ -597,14 +584,14 @@ namespace Upload
         private void btnLoggedInTarget_Click(object sender, EventArgs e)
         {
             fbdTarget.ShowDialog();
-            txtLoggedInTarget.Text = fbdTarget.SelectedPath.ToString();
+            txtLoggedInTarget.Text = fbdTarget.SelectedPath;
 
         }
 
         private void btnLoggedInTarget2_Click(object sender, EventArgs e)
         {
             fbdTarget2.ShowDialog();
-            txtLoggedInTarget2.Text = fbdTarget2.SelectedPath.ToString();
+            txtLoggedInTarget2.Text = fbdTarget2.SelectedPath;
         }
 
 
